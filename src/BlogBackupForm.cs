@@ -123,6 +123,8 @@ namespace App.MultiSetting {
                 MessageBox.Show("ユーザーIDが設定されていません", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // 画面の値を先に取り込み、以下で整えた値（小文字のID、/ で終わる画像パス）が上書きされないようにする
+            StoreSettings();
             //ユーザーID
             settings.ShopName = textBoxBlogID.Text.ToLower();
             string sURL = "";
@@ -186,7 +188,6 @@ namespace App.MultiSetting {
                 MessageBox.Show("ユーザー数制限を超えたので\r\nこのユーザーIDは取得で出来ません", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            StoreSettings();
             settings.SaveSettings();
             textBoxLog.Clear();
             textBoxLog.ForeColor = Color.Black;
@@ -228,16 +229,16 @@ namespace App.MultiSetting {
                 // after each run, so handlers are attached once per object and never stack.
                 if (plazaBackup == null) {
                     plazaBackup = new PlazaBlogBackup(settings);
-                    plazaBackup.ln += new PlazaBlogBackup.FetchProgressHandler(OnFetchProgress);
-                    plazaBackup.lo += new PlazaBlogBackup.ProcessingHandler(OnProcessing);
-                    plazaBackup.lp += new PlazaBlogBackup.LogHandler(OnLog);
-                    plazaBackup.lq += new PlazaBlogBackup.NoteHandler(OnNotice);
+                    plazaBackup.ProgressChanged += new BlogExporter.ProgressHandler(OnFetchProgress);
+                    plazaBackup.Finished += new BlogExporter.FinishedHandler(OnProcessing);
+                    plazaBackup.MessageLogged += new BlogExporter.MessageHandler(OnLog);
+                    plazaBackup.ErrorRaised += new BlogExporter.ErrorHandler(OnNotice);
                 }
                 // Resets the cancel flag that buttonCANCEL_Click sets, so a previous cancel does
                 // not stop this run.
-                plazaBackup.cy = false;
+                plazaBackup.CancelRequested = false;
                 logBuffer.Clear();
-                if (!plazaBackup.dw()) {
+                if (!plazaBackup.ExportBlog()) {
                     FinishLog();
                     buttonStart.Enabled = true;
                     buttonViewCheck.Enabled = true;
@@ -253,12 +254,12 @@ namespace App.MultiSetting {
                     SaveViewParameters();
                     // The result text and failed image count are taken only on success; on failure
                     // bSave stays false and nothing is written.
-                    BackupText = plazaBackup.cx;
-                    failedImageCount = plazaBackup.dc;
+                    BackupText = plazaBackup.Output;
+                    failedImageCount = plazaBackup.FailedImageCount;
                     bSave = true;
                     ResultDialog mm = new ResultDialog();
                     mm.gt = 1;
-                    mm.gu = plazaBackup.cu;
+                    mm.gu = plazaBackup.ExportedCount;
                     mm.ShowDialog(this);
                     mm.Dispose();
                 }
@@ -459,7 +460,7 @@ namespace App.MultiSetting {
 
         private void buttonCANCEL_Click(object sender, EventArgs e) {
             // Only sets flags; the running job has to poll them during its DoEvents calls to stop.
-            if (plazaBackup != null) plazaBackup.cy = true;
+            if (plazaBackup != null) plazaBackup.CancelRequested = true;
             if (exporter != null) exporter.CancelRequested = true;
             this.buttonCANCEL.Enabled = false;
         }
@@ -488,6 +489,11 @@ namespace App.MultiSetting {
         private void buttonHelp_Click(object sender, EventArgs e) {
             string fname = Application.StartupPath + "\\BlogDataBackup.pdf";
             if (File.Exists(fname)) {
+                // Mono（Linux など）の Process.Start は文書を開けないので、xdg-open に渡す
+                if (Environment.OSVersion.Platform == PlatformID.Unix) {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + fname.Replace("\\", "/") + "\"");
+                    return;
+                }
                 System.Diagnostics.Process.Start(fname);
             }
 

@@ -28,6 +28,9 @@ namespace App.MultiSetting
 
         private BackupSettings settings;
 
+        // ブログサイトのURL（楽天店長ブログ。通常の楽天ブログは PlazaBlogBackup が設定する）
+        protected string SiteUrl = "https://shop.plaza.rakuten.co.jp";
+
         // フィルタ処理
         private long startFilter = 0;    // 取得期間の開始日
         private long endFilter = 0;    // 末尾日付
@@ -239,7 +242,7 @@ namespace App.MultiSetting
                         } else { continue; }                       // これで探したリンク元が画像でなければ次を探す。
                         // Root-relative paths are resolved against the service host before
                         // downloading.
-                        src = "https://shop.plaza.rakuten.co.jp" + src;
+                        src = SiteUrl + src;
                     } else { continue; }
                     break;
                 }
@@ -377,6 +380,11 @@ namespace App.MultiSetting
                 end = page.IndexOf("<", start + 2);             // Error ⇒ 記事本文終了位置がみつからない
                 if (end < 0) { bw("Error-15\r\n"); return; }
             }
+            // 投稿日時に最終更新日時を使用する場合は、投稿日時と同じ形に変換して置き換える
+            if (settings.DetailLevel == 1) {
+                string updated = page.Substring(start, end - start).Trim();
+                date = updated.Substring(5, 5) + "/" + updated.Substring(0, 4) + updated.Substring(10);
+            }
 
 
             // 記事の内容をｽﾄﾘﾝｸﾞﾋﾞﾙﾀﾞｰにｽﾄｯｸ（ファイルに書き込むのは最後にまとめて）
@@ -431,7 +439,7 @@ namespace App.MultiSetting
                     commentAuthor = commentAuthor.Replace("</a>", "");
                     commentAuthor = commentAuthor.Trim();
                     // 投稿者へのリンクがあればURLとして取り出す
-                    found = commentAuthor.IndexOf("https://shop.plaza.rakuten.co.jp/");
+                    found = commentAuthor.IndexOf(SiteUrl + "/");
                     string commentUrl;
                     // A link is expected only after an opening anchor tag, hence found > 0. The
                     // URL runs to the next quote, and the visible name is the text after the
@@ -509,8 +517,8 @@ namespace App.MultiSetting
             if (startFilter > 0 && month < startFilter / 100) { return ""; }
             if (endFilter > 0 && month > endFilter / 100) { return ""; }
 
-            bq(0, "https://shop.plaza.rakuten.co.jp" + monthPath);       // ﾍﾟｰｼﾞ取得
-            string page = (PageFetcher.cq("https://shop.plaza.rakuten.co.jp" + monthPath));  // 記事ﾍﾟｰｼﾞ取得
+            bq(0, SiteUrl + monthPath);       // ﾍﾟｰｼﾞ取得
+            string page = (PageFetcher.cq(SiteUrl + monthPath));  // 記事ﾍﾟｰｼﾞ取得
             bt();
 
 
@@ -542,7 +550,7 @@ namespace App.MultiSetting
                     if (page.Substring(end - 1, 1) == "/" && page.Substring(start, end - start) != detailPrefix) {
                         result = result + page.Substring(start, end - start) + "\r\n";
                         if (end - start < 20) { MessageBox.Show(page.Substring(start, end - start + 20), "注意"); }
-                        articleUrls.Add("https://shop.plaza.rakuten.co.jp" + page.Substring(start, end - start));
+                        articleUrls.Add(SiteUrl + page.Substring(start, end - start));
                     }
 
                     // 次の記事を探します
@@ -591,8 +599,8 @@ namespace App.MultiSetting
             // ----- HTMLバージョン scraping -----
             try {
                 // サイトにアクセスして開始月の記事一覧を読み込む
-                bq(0, "https://shop.plaza.rakuten.co.jp" + settings.ShopName + "/backnumber/");
-                string page = PageFetcher.cq("https://shop.plaza.rakuten.co.jp/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
+                bq(0, SiteUrl + "/" + settings.ShopName + "/backnumber/");
+                string page = PageFetcher.cq(SiteUrl + "/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
                 bt();
                 if (page.Length == 0) {
                     bw("【Error】指定されたブログページが存在しません。\r\n");
@@ -622,8 +630,8 @@ namespace App.MultiSetting
 
             // 2008.4からサイトが新しくなり、記事一覧からUPDATEが取れなくなった。ので、HTMLを取得する形式に変更
             string monthlyPath = "/" + settings.ShopName + "/diary/listMonthly/";            // listMonthly/yyyymmdd
-            bq(0, "https://shop.plaza.rakuten.co.jp" + monthlyPath);               // ページ取得
-            PageFetcher.cq("https://shop.plaza.rakuten.co.jp" + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
+            bq(0, SiteUrl + monthlyPath);               // ページ取得
+            PageFetcher.cq(SiteUrl + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
             bt();
 
             DateTime endDate = settings.EndDate, startDate = settings.StartDate;    // いちいち構造体を持ち回らないように
