@@ -182,7 +182,7 @@ namespace App.MultiSetting {
             this.comboBoxEncode.Items.AddRange(new object[] {
             "UTF-8",
             "EUC-JP",
-            "Sift-JIS"});
+            "Shift-JIS"});
             this.comboBoxEncode.Location = new System.Drawing.Point(121, 250);
             this.comboBoxEncode.Name = "comboBoxEncode";
             this.comboBoxEncode.Size = new System.Drawing.Size(193, 20);

@@ -28,6 +28,11 @@ namespace App.MultiSetting.Tests {
             OutputFolder = OutputDir + "\\";
         }
 
+        [TearDown]
+        public void RemoveOutput() {
+            Directory.Delete(OutputDir, true);
+        }
+
         // インストール手順と同じく、出荷時の履歴ファイルを置く
         protected static void InstallHistory() {
             Directory.CreateDirectory(SettingsFolder);
