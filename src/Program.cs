@@ -15,8 +15,6 @@ namespace App.MultiSetting {
         // ================================================================
         [STAThread]
         static void Main() {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new BlogBackupForm(new BackupSettings()));
         }
     }
