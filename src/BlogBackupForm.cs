@@ -140,6 +140,9 @@ namespace App.MultiSetting {
                 MessageBox.Show("未対応のブログです", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // Forces TLS 1.2 for every later HTTPS request in the process, the check fetch below
+            // included.
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             // An empty reply is taken to mean the blog does not exist, and the backup stops before
             // any settings are stored.
             string ss = PageFetcher.cq(sURL);
@@ -193,9 +196,6 @@ namespace App.MultiSetting {
             textBoxLog.ForeColor = Color.Black;
             textBoxLog.AppendText("ブログURLの確認をしています。\r\n");
             Application.DoEvents();
-            // Forces TLS 1.2 for every later HTTPS request in the process; the check fetch above
-            // runs before this line.
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             buttonStart.Enabled = false;
             this.buttonViewCheck.Enabled = false;
             this.buttonStart.Text = "変換中";

@@ -198,8 +198,9 @@ namespace App.MultiSetting
                     // 5 is the length of " src="; an opening quote is skipped as well.
                     start = start + 5; // 5文字分カウンターを進める（5とは " src="（src の前のｽﾍﾟｰｽを含む）
                     if (body.Substring(start, 1) == "\"" || body.Substring(start, 1) == "'") { start = start + 1; } // " よけてあげる
-                    end = body.IndexOf(" ", start);
+                    end = body.IndexOfAny(new char[] { ' ', '>' }, start);                       // src が最後の属性なら「>」まで
                     if (end < 0) { return body; }                                                // 検索に失敗。可能性あるの？
+                    if (body.Substring(end - 1, 2) == "/>") { end = end - 1; }                   // 「/>」の「/」をよける
                     if (body.Substring(end - 1, 1) == "\"" || body.Substring(end - 1, 1) == "'") { end = end - 1; }   // ダメ。前の文字を見て " を排出する。
                     int question = body.IndexOf("?", start);
                     // The query string is cut from the URL used for the download. Because the
@@ -210,7 +211,7 @@ namespace App.MultiSetting
                     src = body.Substring(start, end - start);
 
                     if ((src.IndexOf("http://") == 0 || src.IndexOf("https://") == 0)) {
-                        if (src.Substring(src.Length - 1) != "/") {
+                        if (src.Substring(src.Length - 1) != "/" && src.LastIndexOf(".") >= 0) {   // 「.」がなければ画像ではない
                             // The extension is the text after the last "." in the whole src and is
                             // compared case-insensitively.
                             switch (src.Substring(src.LastIndexOf(".")).ToLower()) {
@@ -227,7 +228,7 @@ namespace App.MultiSetting
 
                     } else if (settings.RelativeImageMode > 0) {
                         if (src.IndexOf("/") == 0) {
-                            if (src.Substring(src.Length - 1) != "/") {
+                            if (src.Substring(src.Length - 1) != "/" && src.LastIndexOf(".") >= 0) {
                                 switch (src.Substring(src.LastIndexOf(".")).ToLower()) {
                                     case ".jpeg":  // *.jpeg
                                     case ".jpg":   // *.jpg
@@ -465,8 +466,7 @@ namespace App.MultiSetting
 
                     // コメント本文
                     string commentBody = page.Substring(start, found - start);
-                    // The whole comment body is lowercased here, not just the tags.
-                    commentBody = commentBody.ToLower().Replace("<br>", "");                              // 不正な<br> は消してしまう
+                    commentBody = Regex.Replace(commentBody, "<br>", "", RegexOptions.IgnoreCase);                              // 不正な<br> は消してしまう
 
                     Output.AppendLine("-----");
                     Output.AppendLine("COMMENT:");

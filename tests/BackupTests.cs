@@ -34,8 +34,9 @@ namespace App.MultiSetting.Tests {
             Assert.AreEqual(3, Lines(backup, "STATUS: Draft").Count);
             string output = backup.Output.ToString();
             StringAssert.Contains("<img src=\"img/cat.png\" alt=\"猫\" />", output);
-            StringAssert.Contains("<img src=\"img/flower.png\" alt=\"花\" />", output);
-            StringAssert.Contains("AUTHOR: 友人\nURL: https://plaza.rakuten.co.jp/friend/\nDATE: 04/20/2024 21:30:00\n", output);
+            StringAssert.Contains("<img alt=\"花\" src=\"img/flower.png\"/>", output);
+            StringAssert.Contains("AUTHOR: 友人\nURL: https://plaza.rakuten.co.jp/friend/\nDATE: 04/20/2024 21:30:00\nかわいい猫ですね。Cute!\n", output);
+            StringAssert.Contains("\nおかえりなさい。また読みます。\n", output);
             // 絵文字画像（/ から始まる相対パス）は取得しない
             StringAssert.Contains("src=\"/image/emoji/smile.png\"", output);
             Assert.AreEqual(new[] { "cat.png", "flower.png" }, Directory.GetFiles(OutputDir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
@@ -52,7 +53,7 @@ namespace App.MultiSetting.Tests {
             Assert.AreEqual(new[] { "CATEGORY: 商品紹介", "CATEGORY: 未分類" }, Lines(exporter, "CATEGORY: "));
             Assert.AreEqual(2, Lines(exporter, "STATUS: Publish").Count);
             string output = exporter.Output.ToString();
-            StringAssert.Contains("src=\"img/flower.png\"", output);
+            StringAssert.Contains("src=\"img/flower.png\">", output);
             StringAssert.Contains("URL: https://shop.plaza.rakuten.co.jp/customer/", output);
             // 取得できない画像は数えられ、リンクは元のまま
             Assert.AreEqual(1, exporter.FailedImageCount);
@@ -89,7 +90,8 @@ namespace App.MultiSetting.Tests {
             settings.RelativeImageMode = 1;
             PlazaBlogBackup backup = new PlazaBlogBackup(settings);
             backup.ExportBlog();
-            StringAssert.Contains("<img src=\"img/smile.png\" alt=\"笑顔\" />", backup.Output.ToString());
+            // 拡張子のない画像は取得せず、続く画像は取得する
+            StringAssert.Contains("<img src=\"/image/emoji/wink\" alt=\"ウインク\" /><img src=\"img/smile.png\" alt=\"笑顔\" />", backup.Output.ToString());
             Assert.IsTrue(File.Exists(Path.Combine(OutputDir, "smile.png")));
         }
 

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -176,6 +177,14 @@ namespace App.MultiSetting.Tests {
             }
             Assert.AreEqual(new[] { message }, Start(form));
             AssertNothingChanged();
+        }
+
+        [Test]
+        public void BlogIsCheckedOverTls12() {
+            BlogBackupForm form = Prepare(1, "nobody", 0);
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            Assert.AreEqual(new[] { "指定のブログが見つかりません" }, Start(form));
+            Assert.AreEqual(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
         }
 
         [Test]
