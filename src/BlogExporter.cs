@@ -86,7 +86,7 @@ namespace App.MultiSetting
 
             // タイトルを変更した場合 == 同名のタイトルがリストに存在し変数resultが書き換わっている
             if (result != baseTitle) {
-                bw("タイトルが重複しているので「" + result + "」に変更しました。\r\n");
+                LogMessage("タイトルが重複しているので「" + result + "」に変更しました。\r\n");
             }
 
             titles.Add(result);
@@ -154,9 +154,9 @@ namespace App.MultiSetting
             for (int attempt = 0; attempt < 3; attempt++) {
                 bool failed = false;
                 try {
-                    bq(attempt, url);         // 画像ファイルのページ取得
+                    ReportFetching(attempt, url);         // 画像ファイルのページ取得
                     if (PageFetcher.cs(url, path)) {
-                        bt();
+                        ReportFetched();
                         // Only successful downloads are recorded, so a URL that failed is tried
                         // again if it appears later.
                         AddImage(url, path.Substring(path.LastIndexOf("\\") + 1));
@@ -167,7 +167,7 @@ namespace App.MultiSetting
                     failed = true;   // エラー発生中にフラグON
                 }
                 if (failed && attempt == 2) {       // ダウンロードできなかったら
-                    bw("画像(" + url + ")の取得に失敗しました。URLを変更せずに続行します。\r\n");
+                    LogMessage("画像(" + url + ")の取得に失敗しました。URLを変更せずに続行します。\r\n");
                     fileName = "";            // URLを書き換えないことを示すためのフラグ
                     FailedImageCount++;
                 }
@@ -296,23 +296,23 @@ namespace App.MultiSetting
             if (startFilter > 0 && articleDate < startFilter) { return; }
             if (endFilter > 0 && articleDate > endFilter) { return; }
 
-            bw(url + " --> ");
+            LogMessage(url + " --> ");
 
-            bq(0, url);                              // ﾍﾟｰｼﾞ取得
+            ReportFetching(0, url);                              // ﾍﾟｰｼﾞ取得
             string page = PageFetcher.cq(url);                   // 記事ﾍﾟｰｼﾞ取得
-            bt();
+            ReportFetched();
 
             // 投稿日時を記事日付とした
             start = page.IndexOf("<ul class=\"paging\">");    // Error ⇒ 記事の書き方が違う
             // Each missing marker logs an error code and skips the article. This happens before
             // anything is appended, so an article is never half-written.
-            if (start < 0) { bw("Error-1\r\n"); return; }
+            if (start < 0) { LogMessage("Error-1\r\n"); return; }
             start = page.IndexOf("<p class=\"posted\">", start);  // Error ⇒ 投稿日時の構造が違う
-            if (start < 0) { bw("Error-1.1\r\n"); return; }
+            if (start < 0) { LogMessage("Error-1.1\r\n"); return; }
             // 18 is the length of "<p class=\"posted\">".
             start = start + 18;
             end = page.IndexOf("<", start);                 // Error ⇒ 書き方は間違ってないが・
-            if (end < 0) { bw("Error-4\r\n"); return; }
+            if (end < 0) { LogMessage("Error-4\r\n"); return; }
             string date = page.Substring(start, end - start);            // ここに日付がある
             // Turns "2015/03/07 12:00" into "03/07/2015 12:00"; the time part after index 10 is
             // kept as it is.
@@ -321,14 +321,14 @@ namespace App.MultiSetting
             // 記事かタイトル開始位置のﾏｰｶｰを取得する
             start = end;
             start = page.IndexOf("<h1 id=\"contentStart\">", start);    // Error ⇒ 記事タイトルの書式が違う
-            if (start < 0) { bw("Error-2\r\n"); return; }
+            if (start < 0) { LogMessage("Error-2\r\n"); return; }
 
             start = page.IndexOf("\n", start);                    // Error ⇒ ソースの書式が変わったようだ。
-            if (start < 0) { bw("Error-3\r\n"); return; }
+            if (start < 0) { LogMessage("Error-3\r\n"); return; }
             start++;
 
             end = page.IndexOf("\n", start);
-            if (end < 0) { bw("Error-4\r\n"); return; }
+            if (end < 0) { LogMessage("Error-4\r\n"); return; }
             string title = page.Substring(start, end - start).Trim();  // タイトルをここに格納
             title = Regex.Replace(title, "<[^>]*>", "");         // タグを削除した
             title = MakeUniqueTitle(title);                                  // タイトルが重複する場合、もう一方に（連番）を付与
@@ -338,9 +338,9 @@ namespace App.MultiSetting
             if (found >= 0) {
                 start = found;                                // 一旦ストック
                 start = page.IndexOf(">", start);               // 記事カテゴリ用第二検索文字列
-                if (start < 0) { bw("Error-6\r\n"); return; }
+                if (start < 0) { LogMessage("Error-6\r\n"); return; }
                 end = page.IndexOf("</a>", start);
-                if (end < 0) { bw("Error-7\r\n"); return; }
+                if (end < 0) { LogMessage("Error-7\r\n"); return; }
 
                 // 記事のカテゴリをここに格納
                 category = page.Substring(start + 1, end - start - 1);
@@ -348,14 +348,14 @@ namespace App.MultiSetting
 
             // 記事本文開始位置のﾏｰｶｰを取得する
             start = page.ToLower().IndexOf("<div class=\"bodytext bodyblog\"", end);   // Error ⇒ 記事本文設置場所がない
-            if (start < 0) { bw("Error-8\r\n"); return; }
+            if (start < 0) { LogMessage("Error-8\r\n"); return; }
             start = page.IndexOf("\n", start);                    // Error ⇒ ソースの書式が変わったようだ。
-            if (start < 0) { bw("Error-9\r\n"); return; }
+            if (start < 0) { LogMessage("Error-9\r\n"); return; }
             start++;
 
             // 記事本文のﾏｰｶｰを取得する
             end = page.ToLower().IndexOf("<div class=\"trackingSblog\">".ToLower(), start);    // Error ⇒ 記事本文終了位置がみつからない
-            if (end < 0) { bw("Error-10\r\n"); return; }
+            if (end < 0) { LogMessage("Error-10\r\n"); return; }
             string body = page.Substring(start, end - start);            // 記事本文ストック
             body = body.Replace("<br />", "");
             body = body.Trim();                                 // ファイル冒頭部分のスペースを除外
@@ -366,20 +366,20 @@ namespace App.MultiSetting
             if (start < 0) {
                 // statusは存在せず、最終更新日は指定位置にあり
                 start = page.IndexOf("最終更新：", end);     // Error ⇒ 記事本文設置場所がない
-                if (start < 0) { bw("Error-11\r\n"); return; }
+                if (start < 0) { LogMessage("Error-11\r\n"); return; }
                 start = page.IndexOf("\n", start);                // Error ⇒ ソースの書式が変わったようだ。
-                if (start < 0) { bw("Error-12\r\n"); return; }
+                if (start < 0) { LogMessage("Error-12\r\n"); return; }
                 end = page.IndexOf("<", start + 2);             // Error ⇒ 記事本文終了位置がみつからない
-                if (end < 0) { bw("Error-13\r\n"); return; }
+                if (end < 0) { LogMessage("Error-13\r\n"); return; }
             } else {
                 // statusは存在
                 start = page.IndexOf("最終更新：", end);     // Error ⇒ 記事本文設置場所がない
-                if (start < 0) { bw("Error-11\r\n"); return; }
+                if (start < 0) { LogMessage("Error-11\r\n"); return; }
                 start = page.IndexOf("：", start);                // Error ⇒ ソースの書式が変わったようだ。
-                if (start < 0) { bw("Error-14\r\n"); return; }
+                if (start < 0) { LogMessage("Error-14\r\n"); return; }
                 start++;
                 end = page.IndexOf("<", start + 2);             // Error ⇒ 記事本文終了位置がみつからない
-                if (end < 0) { bw("Error-15\r\n"); return; }
+                if (end < 0) { LogMessage("Error-15\r\n"); return; }
             }
             // 投稿日時に最終更新日時を使用する場合は、投稿日時と同じ形に変換して置き換える
             if (settings.DetailLevel == 1) {
@@ -412,28 +412,28 @@ namespace App.MultiSetting
                     // the marker itself.
                     start = start + 1;
                     start = page.IndexOf(">", start);
-                    if (start < 0) { bw("[CE8]"); break; }
+                    if (start < 0) { LogMessage("[CE8]"); break; }
                     start = start + 1;
                     end = page.IndexOf("</p>", start);
-                    if (end < 0) { bw("[CE8]"); break; }
+                    if (end < 0) { LogMessage("[CE8]"); break; }
                     // コメント日付を整形
                     string commentDate = page.Substring(start, end - start);
                     commentDate = FormatCommentDate(commentDate);
 
                     // コメント自身のﾀｲﾄﾙ
                     start = page.ToLower().IndexOf("<h4>", end);
-                    if (start < 0) { bw("[CE1]"); break; }
+                    if (start < 0) { LogMessage("[CE1]"); break; }
                     end = page.ToLower().IndexOf("</h4>", start + 2);
-                    if (end < 0) { bw("[CE2]"); break; }
+                    if (end < 0) { LogMessage("[CE2]"); break; }
 
                     // コメント投稿者の書き出し開始位置
                     start = page.ToLower().IndexOf("<p class=\"by\">", end);
-                    if (start < 0) { bw("[CE3]"); break; }
+                    if (start < 0) { LogMessage("[CE3]"); break; }
                     start = page.IndexOf(">", start) + 1;
 
                     // コメント投稿者
                     end = page.ToLower().IndexOf("</p>", start + 2);
-                    if (end < 0) { bw("[CE4]"); break; }
+                    if (end < 0) { LogMessage("[CE4]"); break; }
                     string commentAuthor = page.Substring(start, end - start);
                     commentAuthor = commentAuthor.Replace("\r", "");
                     commentAuthor = commentAuthor.Replace("\n", "");
@@ -457,12 +457,12 @@ namespace App.MultiSetting
 
                     // コメント本文開始位置
                     start = page.ToLower().IndexOf("<div class=\"bodytext\">", end);
-                    if (start < 0) { bw("[CE5]"); break; }
+                    if (start < 0) { LogMessage("[CE5]"); break; }
                     start = page.IndexOf(">", start) + 1;
 
                     // コメント本文終了位置
                     found = page.ToLower().IndexOf("</div><!-- /div.eachcommenet -->", start + 2);
-                    if (found < 0) { bw("[CE6]"); break; }
+                    if (found < 0) { LogMessage("[CE6]"); break; }
 
                     // コメント本文
                     string commentBody = page.Substring(start, found - start);
@@ -502,7 +502,7 @@ namespace App.MultiSetting
             // ”記事”を抽出した
             ExportedCount++;
 
-            bw("OK\r\n");
+            LogMessage("OK\r\n");
         }
 
         // ================================================================
@@ -517,9 +517,9 @@ namespace App.MultiSetting
             if (startFilter > 0 && month < startFilter / 100) { return ""; }
             if (endFilter > 0 && month > endFilter / 100) { return ""; }
 
-            bq(0, SiteUrl + monthPath);       // ﾍﾟｰｼﾞ取得
+            ReportFetching(0, SiteUrl + monthPath);       // ﾍﾟｰｼﾞ取得
             string page = (PageFetcher.cq(SiteUrl + monthPath));  // 記事ﾍﾟｰｼﾞ取得
-            bt();
+            ReportFetched();
 
 
             // 月別一覧のパスから記事詳細URLの共通部分を作る
@@ -591,7 +591,7 @@ namespace App.MultiSetting
         //   記事取得メイン部
         // ================================================================
         public bool ExportBlog() {
-            bw("楽天ショップブログ(" + settings.ShopName + ")の取得を開始します。\r\n");
+            LogMessage("楽天ショップブログ(" + settings.ShopName + ")の取得を開始します。\r\n");
             ExportedCount = 0;
 
             titles.Clear();
@@ -599,19 +599,19 @@ namespace App.MultiSetting
             // ----- HTMLバージョン scraping -----
             try {
                 // サイトにアクセスして開始月の記事一覧を読み込む
-                bq(0, SiteUrl + "/" + settings.ShopName + "/backnumber/");
+                ReportFetching(0, SiteUrl + "/" + settings.ShopName + "/backnumber/");
                 string page = PageFetcher.cq(SiteUrl + "/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
-                bt();
+                ReportFetched();
                 if (page.Length == 0) {
-                    bw("【Error】指定されたブログページが存在しません。\r\n");
+                    LogMessage("【Error】指定されたブログページが存在しません。\r\n");
                     MessageBox.Show("指定されたブログページが存在しません。", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    bw("【Error】バックアップを中断します。\r\n");
+                    LogMessage("【Error】バックアップを中断します。\r\n");
                     return false;
                 }
             } catch (System.Net.WebException) {
-                bw("【Error】指定されたブログページが存在しません。\r\n");
+                LogMessage("【Error】指定されたブログページが存在しません。\r\n");
                 MessageBox.Show("指定されたブログページが存在しません。", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                bw("【Error】バックアップを中断します。\r\n");
+                LogMessage("【Error】バックアップを中断します。\r\n");
                 return false;
             }
 
@@ -630,9 +630,9 @@ namespace App.MultiSetting
 
             // 2008.4からサイトが新しくなり、記事一覧からUPDATEが取れなくなった。ので、HTMLを取得する形式に変更
             string monthlyPath = "/" + settings.ShopName + "/diary/listMonthly/";            // listMonthly/yyyymmdd
-            bq(0, SiteUrl + monthlyPath);               // ページ取得
+            ReportFetching(0, SiteUrl + monthlyPath);               // ページ取得
             PageFetcher.cq(SiteUrl + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
-            bt();
+            ReportFetched();
 
             DateTime endDate = settings.EndDate, startDate = settings.StartDate;    // いちいち構造体を持ち回らないように
             // SortOrder 0 walks back from the end month to the start month; SortOrder 1 walks
