@@ -145,7 +145,7 @@ namespace App.MultiSetting {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             // An empty reply is taken to mean the blog does not exist, and the backup stops before
             // any settings are stored.
-            string ss = PageFetcher.cq(sURL);
+            string ss = PageFetcher.DownloadPage(sURL);
             if (ss.Length == 0) {
                 MessageBox.Show("指定のブログが見つかりません", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;

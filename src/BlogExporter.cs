@@ -155,7 +155,7 @@ namespace App.MultiSetting
                 bool failed = false;
                 try {
                     ReportFetching(attempt, url);         // 画像ファイルのページ取得
-                    if (PageFetcher.cs(url, path)) {
+                    if (PageFetcher.DownloadFile(url, path)) {
                         ReportFetched();
                         // Only successful downloads are recorded, so a URL that failed is tried
                         // again if it appears later.
@@ -299,7 +299,7 @@ namespace App.MultiSetting
             LogMessage(url + " --> ");
 
             ReportFetching(0, url);                              // ﾍﾟｰｼﾞ取得
-            string page = PageFetcher.cq(url);                   // 記事ﾍﾟｰｼﾞ取得
+            string page = PageFetcher.DownloadPage(url);                   // 記事ﾍﾟｰｼﾞ取得
             ReportFetched();
 
             // 投稿日時を記事日付とした
@@ -518,7 +518,7 @@ namespace App.MultiSetting
             if (endFilter > 0 && month > endFilter / 100) { return ""; }
 
             ReportFetching(0, SiteUrl + monthPath);       // ﾍﾟｰｼﾞ取得
-            string page = (PageFetcher.cq(SiteUrl + monthPath));  // 記事ﾍﾟｰｼﾞ取得
+            string page = PageFetcher.DownloadPage(SiteUrl + monthPath);  // 記事ﾍﾟｰｼﾞ取得
             ReportFetched();
 
 
@@ -600,7 +600,7 @@ namespace App.MultiSetting
             try {
                 // サイトにアクセスして開始月の記事一覧を読み込む
                 ReportFetching(0, SiteUrl + "/" + settings.ShopName + "/backnumber/");
-                string page = PageFetcher.cq(SiteUrl + "/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
+                string page = PageFetcher.DownloadPage(SiteUrl + "/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
                 ReportFetched();
                 if (page.Length == 0) {
                     LogMessage("【Error】指定されたブログページが存在しません。\r\n");
@@ -631,7 +631,7 @@ namespace App.MultiSetting
             // 2008.4からサイトが新しくなり、記事一覧からUPDATEが取れなくなった。ので、HTMLを取得する形式に変更
             string monthlyPath = "/" + settings.ShopName + "/diary/listMonthly/";            // listMonthly/yyyymmdd
             ReportFetching(0, SiteUrl + monthlyPath);               // ページ取得
-            PageFetcher.cq(SiteUrl + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
+            PageFetcher.DownloadPage(SiteUrl + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
             ReportFetched();
 
             DateTime endDate = settings.EndDate, startDate = settings.StartDate;    // いちいち構造体を持ち回らないように

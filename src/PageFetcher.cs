@@ -19,7 +19,7 @@ namespace App.MultiSetting
         // ================================================================
         // ページの内容を返します（取得できなければ空文字）
         // ================================================================
-        public static string cq(string url) {
+        public static string DownloadPage(string url) {
             try {
                 using (WebClient client = new WebClient()) {
                     client.Encoding = Encoding.UTF8;
@@ -33,7 +33,7 @@ namespace App.MultiSetting
         // ================================================================
         // ファイルを取得して path に保存します（失敗したら false）
         // ================================================================
-        public static bool cs(string url, string path) {
+        public static bool DownloadFile(string url, string path) {
             try {
                 using (WebClient client = new WebClient()) {
                     client.DownloadFile(MapUrl(url), path);
