@@ -244,8 +244,8 @@ namespace App.MultiSetting {
                     buttonViewCheck.Enabled = true;
                     labelMark.Text = "";
                     ResultDialog mm = new ResultDialog();
-                    mm.gt = 2;
-                    mm.gu = 0;
+                    mm.Result = 2;
+                    mm.ArticleCount = 0;
                     mm.ShowDialog(this);
                     mm.Dispose();
                 }
@@ -258,8 +258,8 @@ namespace App.MultiSetting {
                     failedImageCount = plazaBackup.FailedImageCount;
                     bSave = true;
                     ResultDialog mm = new ResultDialog();
-                    mm.gt = 1;
-                    mm.gu = plazaBackup.ExportedCount;
+                    mm.Result = 1;
+                    mm.ArticleCount = plazaBackup.ExportedCount;
                     mm.ShowDialog(this);
                     mm.Dispose();
                 }
@@ -281,8 +281,8 @@ namespace App.MultiSetting {
                     buttonViewCheck.Enabled = true;
                     labelMark.Text = "";
                     ResultDialog mm = new ResultDialog();
-                    mm.gt = 2;
-                    mm.gu = 0;
+                    mm.Result = 2;
+                    mm.ArticleCount = 0;
                     mm.ShowDialog(this);
                     mm.Dispose();
                 }
@@ -293,8 +293,8 @@ namespace App.MultiSetting {
                     failedImageCount = exporter.FailedImageCount;
                     bSave = true;
                     ResultDialog mm = new ResultDialog();
-                    mm.gt = 1;
-                    mm.gu = exporter.ExportedCount;
+                    mm.Result = 1;
+                    mm.ArticleCount = exporter.ExportedCount;
                     mm.ShowDialog(this);
                     mm.Dispose();
                 }
@@ -449,11 +449,11 @@ namespace App.MultiSetting {
                     return;
                 }
                 BlogViewerForm mm = new BlogViewerForm();
-                mm.hw = fl.FileName;//保存ファイル名
-                mm.hy = settings.ImagePrefix;//画像パス名
+                mm.BlogFile = fl.FileName;//保存ファイル名
+                mm.ImagePrefix = settings.ImagePrefix;//画像パス名
                 // The encoding index was just restored from view.txt by LoadViewParameters, so the
                 // viewer decodes with the encoding used when the file was saved.
-                mm.hz = this.comboBoxEncode.SelectedIndex;
+                mm.EncodingIndex = this.comboBoxEncode.SelectedIndex;
                 mm.ShowDialog();
             }
         }

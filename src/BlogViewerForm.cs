@@ -12,11 +12,11 @@ namespace App.MultiSetting {
     // ================================================================
     public class BlogViewerForm : Form {
         // 保存ファイル名
-        public string hw;
+        public string BlogFile;
         // 画像パス名（リンクに書き込んだ画像のパス）
-        public string hy;
+        public string ImagePrefix;
         // エンコード（0:UTF-8, 1:EUC-JP, 2:Shift-JIS）
-        public int hz;
+        public int EncodingIndex;
         // 記事ごとの { タイトル, 日付, カテゴリ, 本文 }
         private List<string[]> articles = new List<string[]>();
         private ListBox listBoxTitle = new ListBox();
@@ -54,12 +54,12 @@ namespace App.MultiSetting {
         // ================================================================
         private void BlogViewerForm_Load(object sender, EventArgs e) {
             Encoding encoding = Encoding.UTF8;
-            if (hz == 1) { encoding = Encoding.GetEncoding(51932); }
-            if (hz == 2) { encoding = Encoding.GetEncoding(932); }
+            if (EncodingIndex == 1) { encoding = Encoding.GetEncoding(51932); }
+            if (EncodingIndex == 2) { encoding = Encoding.GetEncoding(932); }
             string title = "", date = "", category = "";
             StringBuilder body = null;
             bool inBody = false;
-            foreach (string line in File.ReadAllText(hw, encoding).Replace("\r\n", "\n").Split('\n')) {
+            foreach (string line in File.ReadAllText(BlogFile, encoding).Replace("\r\n", "\n").Split('\n')) {
                 if (line == "--------") {
                     articles.Add(new string[] { title, date, category, body == null ? "" : body.ToString() });
                     listBoxTitle.Items.Add(title);
@@ -91,9 +91,9 @@ namespace App.MultiSetting {
                 pictureBoxImage.Image = null;
             }
             // 画像はバックアップ時に blog.txt と同じフォルダに保存されている
-            Match match = Regex.Match(article[3], "src=[\"']?" + Regex.Escape(hy) + "([^\"'?> ]+)");
+            Match match = Regex.Match(article[3], "src=[\"']?" + Regex.Escape(ImagePrefix) + "([^\"'?> ]+)");
             if (match.Success) {
-                string path = Path.Combine(Path.GetDirectoryName(hw), match.Groups[1].Value);
+                string path = Path.Combine(Path.GetDirectoryName(BlogFile), match.Groups[1].Value);
                 if (File.Exists(path)) { pictureBoxImage.Image = Image.FromFile(path); }
             }
         }
