@@ -11,14 +11,14 @@ namespace App.MultiSetting
     // ================================================================
     public class BackupSettings
     {
-        public int Level=0;
+        public int BlogType=0;
         // ブログのID
-        public string ShopName;
+        public string BlogId;
         // 取得開始日付
         public DateTime StartDate;
         // 取得終了日付
         public DateTime EndDate;
-        public int DetailLevel=0;
+        public int DateSource=0;
         // 画像ダウンロードパス
         public string OutputFolder;
         // 画像URL 前置
@@ -73,44 +73,44 @@ namespace App.MultiSetting
                 // writes with. If only one side changes, non-ASCII shop names or paths come back
                 // garbled.
                 string[] lines = File.ReadAllLines(path, System.Text.Encoding.Default);
-                // The line count selects the layout. Four lines have no Level. Five lines add
-                // Level and ExportFormat. Eight lines add DetailLevel, SortOrder and PostStatus.
+                // The line count selects the layout. Four lines have no BlogType. Five lines add
+                // BlogType and ExportFormat. Eight lines add DateSource, SortOrder and PostStatus.
                 // Nine or more add RelativeImageMode. Any other count leaves every field
                 // unchanged.
                 if (lines.Length == 4) {
-                    ShopName = lines[0];
+                    BlogId = lines[0];
                     OutputFolder = lines[1];
                     ImagePrefix = lines[2];
-                    Level = 0;
+                    BlogType = 0;
                     ExportFormat = 0;
                 }
                 if (lines.Length == 5) {
-                    Level = ParseIndex(lines[0], 2);
-                    ShopName = lines[1];
+                    BlogType = ParseIndex(lines[0], 2);
+                    BlogId = lines[1];
                     OutputFolder = lines[2];
                     ImagePrefix = lines[3];
                     ExportFormat = ParseIndex(lines[4], 3);
                 }
                 if (lines.Length == 8) {
-                    // In this layout Level accepts only 0; the five-line and nine-line layouts
+                    // In this layout BlogType accepts only 0; the five-line and nine-line layouts
                     // accept 0 or 1.
-                    Level = ParseIndex(lines[0], 1);
-                    ShopName = lines[1];
+                    BlogType = ParseIndex(lines[0], 1);
+                    BlogId = lines[1];
                     OutputFolder = lines[2];
                     ImagePrefix = lines[3];
                     ExportFormat = ParseIndex(lines[4], 3);
-                    DetailLevel = ParseIndex(lines[5], 2);
+                    DateSource = ParseIndex(lines[5], 2);
                     SortOrder = ParseIndex(lines[6], 2);
                     PostStatus = ParseIndex(lines[7], 2);
                 }
                 // Only the first nine lines are read; anything after them is ignored.
                 if (lines.Length > 8) {
-                    Level = ParseIndex(lines[0], 2);
-                    ShopName = lines[1];
+                    BlogType = ParseIndex(lines[0], 2);
+                    BlogId = lines[1];
                     OutputFolder = lines[2];
                     ImagePrefix = lines[3];
                     ExportFormat = ParseIndex(lines[4], 3);
-                    DetailLevel = ParseIndex(lines[5], 2);
+                    DateSource = ParseIndex(lines[5], 2);
                     SortOrder = ParseIndex(lines[6], 2);
                     PostStatus = ParseIndex(lines[7], 2);
                     RelativeImageMode = ParseIndex(lines[8], 2);
@@ -129,12 +129,12 @@ namespace App.MultiSetting
             // The nine-line layout is always written, so the next load goes through the last
             // branch of LoadSettings. The order here must match that branch.
             string[] lines = {
-                Level.ToString(),
-                ShopName,
+                BlogType.ToString(),
+                BlogId,
                 OutputFolder,
                 ImagePrefix,
                 ExportFormat.ToString(),
-                DetailLevel.ToString(),
+                DateSource.ToString(),
                 SortOrder.ToString(),
                 PostStatus.ToString(),
                 RelativeImageMode.ToString()

@@ -23,22 +23,22 @@ namespace App.MultiSetting {
             InitializeComponent();
         }
         private void ShowSettings() {
-            comboBoxBlogSelect.SelectedIndex = settings.Level; //ブログタイプ
-            textBoxBlogID.Text = settings.ShopName; //IDセット
+            comboBoxBlogSelect.SelectedIndex = settings.BlogType; //ブログタイプ
+            textBoxBlogID.Text = settings.BlogId; //IDセット
             textBoxBakFolder.Text = settings.OutputFolder;//保存先フォルダ
             textBoxImgPas.Text = settings.ImagePrefix;
             comboBoxEncode.SelectedIndex = settings.ExportFormat;//保存エンコード
-            comboBoxBlogDate.SelectedIndex = settings.DetailLevel;   //投稿日取得先
+            comboBoxBlogDate.SelectedIndex = settings.DateSource;   //投稿日取得先
             comboBoxJunjo.SelectedIndex = settings.SortOrder;
             comboBoxBlogStatus.SelectedIndex = settings.PostStatus;
         }
         private void StoreSettings() {
-            settings.Level = comboBoxBlogSelect.SelectedIndex;
-            settings.ShopName = textBoxBlogID.Text;
+            settings.BlogType = comboBoxBlogSelect.SelectedIndex;
+            settings.BlogId = textBoxBlogID.Text;
             settings.OutputFolder = textBoxBakFolder.Text;
             settings.ImagePrefix = textBoxImgPas.Text;
             settings.ExportFormat = comboBoxEncode.SelectedIndex;
-            settings.DetailLevel = comboBoxBlogDate.SelectedIndex;
+            settings.DateSource = comboBoxBlogDate.SelectedIndex;
             settings.SortOrder = comboBoxJunjo.SelectedIndex;
             settings.PostStatus = comboBoxBlogStatus.SelectedIndex;
         }
@@ -79,7 +79,7 @@ namespace App.MultiSetting {
             string fname = settings.OutputFolder + "view.txt";
             // Line order is a contract with LoadViewParameters, which reads the image prefix from
             // index 2 and the encoding index from index 3; reordering these breaks the viewer.
-            string[] s = { settings.ShopName, settings.OutputFolder, settings.ImagePrefix, comboBoxEncode.SelectedIndex.ToString() };
+            string[] s = { settings.BlogId, settings.OutputFolder, settings.ImagePrefix, comboBoxEncode.SelectedIndex.ToString() };
             File.WriteAllLines(fname, s, Encoding.UTF8);
         }
         private bool LoadViewParameters(string fname) {
@@ -126,15 +126,15 @@ namespace App.MultiSetting {
             // 画面の値を先に取り込み、以下で整えた値（小文字のID、/ で終わる画像パス）が上書きされないようにする
             StoreSettings();
             //ユーザーID
-            settings.ShopName = textBoxBlogID.Text.ToLower();
+            settings.BlogId = textBoxBlogID.Text.ToLower();
             string sURL = "";
             if (comboBoxBlogSelect.SelectedIndex == 0) {//ブログタイプが通常の場合
-                sURL = "https://plaza.rakuten.co.jp/" + settings.ShopName;
-                settings.Level = 0;
+                sURL = "https://plaza.rakuten.co.jp/" + settings.BlogId;
+                settings.BlogType = 0;
             }
             else if (comboBoxBlogSelect.SelectedIndex == 1) { //ブログタイプが店長の時
-                sURL = "https://shop.plaza.rakuten.co.jp/" + settings.ShopName;
-                settings.Level = 1;
+                sURL = "https://shop.plaza.rakuten.co.jp/" + settings.BlogId;
+                settings.BlogType = 1;
             }
             else {
                 MessageBox.Show("未対応のブログです", "注意", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -220,7 +220,7 @@ namespace App.MultiSetting {
             bool bSave = false;
             settings.StartDate = this.dateTimePickerSDay.Value;
             settings.EndDate = this.dateTimePickerEDay.Value;
-            settings.DetailLevel = comboBoxBlogDate.SelectedIndex;
+            settings.DateSource = comboBoxBlogDate.SelectedIndex;
             settings.SortOrder = comboBoxJunjo.SelectedIndex;
             settings.PostStatus = comboBoxBlogStatus.SelectedIndex;
 

@@ -382,14 +382,14 @@ namespace App.MultiSetting
                 if (end < 0) { LogMessage("Error-15\r\n"); return; }
             }
             // 投稿日時に最終更新日時を使用する場合は、投稿日時と同じ形に変換して置き換える
-            if (settings.DetailLevel == 1) {
+            if (settings.DateSource == 1) {
                 string updated = page.Substring(start, end - start).Trim();
                 date = updated.Substring(5, 5) + "/" + updated.Substring(0, 4) + updated.Substring(10);
             }
 
 
             // 記事の内容をｽﾄﾘﾝｸﾞﾋﾞﾙﾀﾞｰにｽﾄｯｸ（ファイルに書き込むのは最後にまとめて）
-            Output.AppendLine("AUTHOR: " + settings.ShopName);
+            Output.AppendLine("AUTHOR: " + settings.BlogId);
             // A PostStatus other than 0 or 1 writes no STATUS line.
             if (settings.PostStatus == 0) { Output.AppendLine("STATUS: Draft "); }
             if (settings.PostStatus == 1) { Output.AppendLine("STATUS: Publish"); }
@@ -591,7 +591,7 @@ namespace App.MultiSetting
         //   記事取得メイン部
         // ================================================================
         public bool ExportBlog() {
-            LogMessage("楽天ショップブログ(" + settings.ShopName + ")の取得を開始します。\r\n");
+            LogMessage("楽天ショップブログ(" + settings.BlogId + ")の取得を開始します。\r\n");
             ExportedCount = 0;
 
             titles.Clear();
@@ -599,8 +599,8 @@ namespace App.MultiSetting
             // ----- HTMLバージョン scraping -----
             try {
                 // サイトにアクセスして開始月の記事一覧を読み込む
-                ReportFetching(0, SiteUrl + "/" + settings.ShopName + "/backnumber/");
-                string page = PageFetcher.DownloadPage(SiteUrl + "/" + settings.ShopName + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
+                ReportFetching(0, SiteUrl + "/" + settings.BlogId + "/backnumber/");
+                string page = PageFetcher.DownloadPage(SiteUrl + "/" + settings.BlogId + "/diary/listMonthly/" + settings.StartDate.ToString("yyyyMM") + "01");
                 ReportFetched();
                 if (page.Length == 0) {
                     LogMessage("【Error】指定されたブログページが存在しません。\r\n");
@@ -629,7 +629,7 @@ namespace App.MultiSetting
 
 
             // 2008.4からサイトが新しくなり、記事一覧からUPDATEが取れなくなった。ので、HTMLを取得する形式に変更
-            string monthlyPath = "/" + settings.ShopName + "/diary/listMonthly/";            // listMonthly/yyyymmdd
+            string monthlyPath = "/" + settings.BlogId + "/diary/listMonthly/";            // listMonthly/yyyymmdd
             ReportFetching(0, SiteUrl + monthlyPath);               // ページ取得
             PageFetcher.DownloadPage(SiteUrl + monthlyPath + settings.StartDate.ToString("yyyyMM") + "01");
             ReportFetched();

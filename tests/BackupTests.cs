@@ -12,7 +12,7 @@ namespace App.MultiSetting.Tests {
     public class BackupTests : TestBase {
         private BackupSettings Settings(string id, string start, string end) {
             BackupSettings settings = new BackupSettings();
-            settings.ShopName = id;
+            settings.BlogId = id;
             settings.OutputFolder = OutputFolder;
             settings.ImagePrefix = "img/";
             settings.StartDate = DateTime.Parse(start);
@@ -73,12 +73,12 @@ namespace App.MultiSetting.Tests {
         [Test]
         public void LastUpdateIsUsedAsDateWhenChosen() {
             BackupSettings plaza = Settings("plazauser", "2024/05/10", "2024/05/10");
-            plaza.DetailLevel = 1;
+            plaza.DateSource = 1;
             PlazaBlogBackup backup = new PlazaBlogBackup(plaza);
             backup.ExportBlog();
             Assert.AreEqual("DATE: 05/12/2024 18:45:00", Lines(backup, "DATE: ")[0]);
             BackupSettings shop = Settings("shopuser", "2024/04/15", "2024/04/15");
-            shop.DetailLevel = 1;
+            shop.DateSource = 1;
             BlogExporter exporter = new BlogExporter(shop);
             exporter.ExportBlog();
             Assert.AreEqual("DATE: 04/16/2024 11:00:00", Lines(exporter, "DATE: ")[0]);

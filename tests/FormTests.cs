@@ -68,8 +68,8 @@ namespace App.MultiSetting.Tests {
         public void StartShowsTitleAndSavedSettings() {
             InstallHistory();
             BackupSettings saved = new BackupSettings();
-            saved.Level = 1; saved.ShopName = "shopuser"; saved.OutputFolder = OutputFolder; saved.ImagePrefix = "pics/";
-            saved.ExportFormat = 2; saved.DetailLevel = 1; saved.SortOrder = 1; saved.PostStatus = 1;
+            saved.BlogType = 1; saved.BlogId = "shopuser"; saved.OutputFolder = OutputFolder; saved.ImagePrefix = "pics/";
+            saved.ExportFormat = 2; saved.DateSource = 1; saved.SortOrder = 1; saved.PostStatus = 1;
             saved.SaveSettings();
             BlogBackupForm form = Open();
             StringAssert.StartsWith("StartupDialog:", seen.Single());

@@ -19,31 +19,31 @@ namespace App.MultiSetting.Tests {
         [Test]
         public void SavedSettingsLoadBack() {
             BackupSettings saved = new BackupSettings();
-            saved.Level = 1; saved.ShopName = "ショップ"; saved.OutputFolder = OutputFolder; saved.ImagePrefix = "img/";
-            saved.ExportFormat = 2; saved.DetailLevel = 1; saved.SortOrder = 1; saved.PostStatus = 1; saved.RelativeImageMode = 1;
+            saved.BlogType = 1; saved.BlogId = "ショップ"; saved.OutputFolder = OutputFolder; saved.ImagePrefix = "img/";
+            saved.ExportFormat = 2; saved.DateSource = 1; saved.SortOrder = 1; saved.PostStatus = 1; saved.RelativeImageMode = 1;
             saved.SaveSettings();
             BackupSettings loaded = new BackupSettings();
             loaded.LoadSettings();
             Assert.AreEqual(new object[] { 1, "ショップ", OutputFolder, "img/", 2, 1, 1, 1, 1 },
-                new object[] { loaded.Level, loaded.ShopName, loaded.OutputFolder, loaded.ImagePrefix, loaded.ExportFormat,
-                    loaded.DetailLevel, loaded.SortOrder, loaded.PostStatus, loaded.RelativeImageMode });
+                new object[] { loaded.BlogType, loaded.BlogId, loaded.OutputFolder, loaded.ImagePrefix, loaded.ExportFormat,
+                    loaded.DateSource, loaded.SortOrder, loaded.PostStatus, loaded.RelativeImageMode });
         }
 
         [Test]
         public void OlderLayoutsLoadAsTheirLineCountSays() {
             BackupSettings four = Load("id4", "out4", "img4", "x");
-            Assert.AreEqual(new object[] { 0, "id4", "out4", "img4", 0 }, new object[] { four.Level, four.ShopName, four.OutputFolder, four.ImagePrefix, four.ExportFormat });
+            Assert.AreEqual(new object[] { 0, "id4", "out4", "img4", 0 }, new object[] { four.BlogType, four.BlogId, four.OutputFolder, four.ImagePrefix, four.ExportFormat });
             BackupSettings five = Load("1", "id5", "out5", "img5", "2");
-            Assert.AreEqual(new object[] { 1, "id5", 2, 0 }, new object[] { five.Level, five.ShopName, five.ExportFormat, five.SortOrder });
-            // 8行の形式では Level は 0 だけを受け付ける
+            Assert.AreEqual(new object[] { 1, "id5", 2, 0 }, new object[] { five.BlogType, five.BlogId, five.ExportFormat, five.SortOrder });
+            // 8行の形式では BlogType は 0 だけを受け付ける
             BackupSettings eight = Load("1", "id8", "out8", "img8", "1", "1", "1", "1");
-            Assert.AreEqual(new object[] { 0, "id8", 1, 1, 1, 1, 0 }, new object[] { eight.Level, eight.ShopName, eight.ExportFormat, eight.DetailLevel, eight.SortOrder, eight.PostStatus, eight.RelativeImageMode });
+            Assert.AreEqual(new object[] { 0, "id8", 1, 1, 1, 1, 0 }, new object[] { eight.BlogType, eight.BlogId, eight.ExportFormat, eight.DateSource, eight.SortOrder, eight.PostStatus, eight.RelativeImageMode });
         }
 
         [Test]
         public void ValueOutOfRangeReadsAsZero() {
             BackupSettings settings = Load("2", "id", "out", "img", "3", "-1", "x", "9", "2");
-            Assert.AreEqual(new object[] { 0, 0, 0, 0, 0, 0 }, new object[] { settings.Level, settings.ExportFormat, settings.DetailLevel, settings.SortOrder, settings.PostStatus, settings.RelativeImageMode });
+            Assert.AreEqual(new object[] { 0, 0, 0, 0, 0, 0 }, new object[] { settings.BlogType, settings.ExportFormat, settings.DateSource, settings.SortOrder, settings.PostStatus, settings.RelativeImageMode });
         }
 
         [Test]
